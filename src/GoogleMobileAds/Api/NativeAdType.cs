@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// A type of native ad.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// A custom native template ad.
+        /// </summary>
+        CustomTemplate
+    }
+}
