@@ -253,8 +253,8 @@ public class player : MonoBehaviour {
 			timer1 -= Time.deltaTime;
 
 			// Example: timer1 = 75.4 gives minutes 1 and seconds 15, so "01:15".
-			float minutes = Mathf.Floor (timer1 / 60);
-			float seconds = Mathf.Round (timer1 - minutes * 60);
+			float minutes = Mathf.Floor (Mathf.Round (timer1) / 60);
+			float seconds = Mathf.Round (timer1) - minutes * 60;
 
 			GameObject timer2 = GameObject.Find ("timer");
 
@@ -409,8 +409,8 @@ public class player : MonoBehaviour {
 			endtimer -= Time.deltaTime;
 			if (endtimer <= 0) {
 				timer1--;
-				float minutes = Mathf.Floor (timer1 / 60);
-				float seconds = Mathf.Round (timer1 - minutes * 60);
+				float minutes = Mathf.Floor (Mathf.Round (timer1) / 60);
+				float seconds = Mathf.Round (timer1) - minutes * 60;
 
 				GameObject timer2 = GameObject.Find ("timer");
 
