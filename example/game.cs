@@ -61,11 +61,11 @@ public static class game {
 				break;
 			case "state":
 				Animator animator = find(w[1]).GetComponent<Animator>();
+				bool enter = w[2] == "enter" || (w[2] == "exit" ? false : throw new ArgumentException("say enter or exit"));
 				foreach (var b in animator.behaviours.ToList())
 				{
-					if (w[2] == "enter") b.OnStateEnter(animator, new AnimatorStateInfo(), 0);
-					else if (w[2] == "exit") b.OnStateExit(animator, new AnimatorStateInfo(), 0);
-					else throw new ArgumentException("say enter or exit");
+					if (enter) b.OnStateEnter(animator, new AnimatorStateInfo(), 0);
+					else b.OnStateExit(animator, new AnimatorStateInfo(), 0);
 				}
 				break;
 			case "enter": find(w[1]).SendMessage("OnTriggerEnter", find("ball").GetComponent<Collider>()); break;

@@ -55,9 +55,10 @@ public abstract class game_test : IDisposable
 		return log.ToString();
 	}
 
-	protected static void write(string file, string text) => File.WriteAllText(Path.Combine(Application.persistentDataPath, file), text);
-	protected static string read(string file) => File.ReadAllText(Path.Combine(Application.persistentDataPath, file));
-	protected static string levels() => string.Join(" ", File.ReadAllLines(Path.Combine(Application.persistentDataPath, "levels.ini")));
+	protected static string path(string file) => Path.Combine(Application.persistentDataPath, file);
+	protected static void write(string file, string text) => File.WriteAllText(path(file), text);
+	protected static string read(string file) => File.ReadAllText(path(file));
+	protected static string levels() => string.Join(" ", File.ReadAllLines(path("levels.ini")));
 	protected static T find<T>(string name) where T : class => GameObject.Find(name)?.GetComponent<T>();
 	protected static string text(string name) => find<Text>(name).text;
 	protected static string sprite(string name) => find<Image>(name).sprite.name;

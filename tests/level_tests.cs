@@ -31,8 +31,8 @@ public class level_tests : game_test
 		Assert.True(shown("button_panel"));
 		Assert.Equal("manual_on", sprite("manual"));
 		Assert.Equal("game_sound_off", sprite("sound"));
-		File.Delete(Path.Combine(Application.persistentDataPath, "manual.ini"));
-		File.Delete(Path.Combine(Application.persistentDataPath, "sound.ini"));
+		File.Delete(path("manual.ini"));
+		File.Delete(path("sound.ini"));
 		play("tap game_repeat", "wait 0.02");
 		Assert.Equal("0", read("manual.ini"));
 		Assert.Equal("1", read("sound.ini"));
