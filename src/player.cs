@@ -333,7 +333,8 @@ public class player : MonoBehaviour {
 
 			if (!File.Exists(Application.persistentDataPath + "/levels.ini") ) {
 				
-				string[] loadArray = new string[6] {string.Empty + score1, "0", "0", "0", "0", "0"};
+				string[] loadArray = new string[6] {"0", "0", "0", "0", "0", "0"};
+				loadArray [level - 1] = string.Empty + score1;
 				System.IO.File.WriteAllLines (Application.persistentDataPath + "/levels.ini", loadArray);
 
 			}
@@ -348,7 +349,7 @@ public class player : MonoBehaviour {
 
 
 				// int.Parse throws when the line is missing or not a number. The catch then writes
-				// a file of exactly `level` lines, keeping existing lines and filling gaps with
+				// a file of at least `level` lines, keeping existing lines and filling gaps with
 				// empty ones.
 				try {
 
@@ -365,10 +366,10 @@ public class player : MonoBehaviour {
 				} catch {
 
 
-					string[] loadArray = new string[level];
+					string[] loadArray = new string[Mathf.Max (level, open_levels.Length)];
 
 
-					for (int i = 0; i <= (level - 1); i++) {
+					for (int i = 0; i < loadArray.Length; i++) {
 
 						try {
 
@@ -490,7 +491,8 @@ public class player : MonoBehaviour {
 
 			if (!File.Exists(Application.persistentDataPath + "/levels.ini") ) {
 
-			string[] loadArray12 = new string[6] {string.Empty + score, "0", "0", "0", "0", "0"};
+			string[] loadArray12 = new string[6] {"0", "0", "0", "0", "0", "0"};
+			loadArray12 [level - 1] = string.Empty + score;
 			System.IO.File.WriteAllLines (Application.persistentDataPath + "/levels.ini", loadArray12);
 				Debug.Log ("Заходили в запись нового файла");
 		
@@ -519,10 +521,10 @@ public class player : MonoBehaviour {
 				} catch {
 
 
-					string[] loadArray = new string[level];
+					string[] loadArray = new string[Mathf.Max (level, open_levels.Length)];
 
 
-					for (int i = 0; i <= (level - 1); i++) {
+					for (int i = 0; i < loadArray.Length; i++) {
 
 						try {
 

@@ -40,7 +40,7 @@ public class sound_collider : MonoBehaviour
 
 
 
-		if (player.setsound == 1 && player.game_state != 2 || player.setsound == 1 && player.game_state != 3 || player.setsound == 1 && player.game_state != -1) {
+		if (player.setsound == 1 && player.game_state != 2 && player.game_state != 3 && player.game_state != -1) {
 
 			audio1.mute = false;
 			// Rolling volume: 10 km/h gives 0.5.

@@ -276,6 +276,7 @@ namespace UnityEngine
 		public static float Ceil(float f) => MathF.Ceiling(f);
 		public static float Floor(float f) => MathF.Floor(f);
 		public static float Abs(float f) => MathF.Abs(f);
+		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 
 	public static class Time

@@ -228,6 +228,8 @@ public class level_tests : game_test
 		Assert.DoesNotContain("ball_bump", play("roll 5", "wait 0.02", "roll 4.9", "wait 0.02"));
 		play("wait 60");
 		Assert.True(find<AudioSource>("ball").mute);
+		play("tap game_repeat", "wait 0.02", "roll 10", "wait 0.02", "roll 0", "wait 0.02", "enter finish");
+		Assert.DoesNotContain("ball_bump", play("wait 0.1"));
 	}
 
 	[Fact]
