@@ -533,7 +533,7 @@ GameObject game_panel_help;
 				// earlier language.
 				try
 				{
-						TextAsset file_str = (TextAsset)Resources.Load (lang, typeof(TextAsset)) as TextAsset;
+						TextAsset file_str = Resources.Load (lang, typeof(TextAsset)) as TextAsset;
 						// Each resource file holds one label per line. Line 5 is never used, so
 						// the files must keep a placeholder at index 5 for indices 6 to 10 to line
 						// up. A missing resource or a short file throws and falls back to English.

@@ -451,8 +451,7 @@ public class player : MonoBehaviour {
 				UnityEngine.Object go1 = Instantiate (coin_time, new Vector3 (0f, 1f, 2f), Quaternion.identity);
 				// Time.time makes the name unique, so Find returns this instance.
 				go1.name = "Coin"+Time.time;
-				string uniq_auds = go1.name;
-				GameObject uniq_aud = GameObject.Find (uniq_auds);
+				GameObject uniq_aud = GameObject.Find (go1.name);
 				uniq_aud.transform.SetParent (cam.transform);
 				AudioSource uniq_aud1 = uniq_aud.GetComponent<AudioSource>();
 
