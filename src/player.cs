@@ -98,10 +98,10 @@ public class player : MonoBehaviour {
 		y = 0;
 		// Tilt play may go without touches, so the screen must not dim.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		string appId = "YOUR_AD_UNIT_ID";
+		string ad_unit_id = "YOUR_AD_UNIT_ID";
 
 		       
-		interstitial = new InterstitialAd(appId);
+		interstitial = new InterstitialAd(ad_unit_id);
 		AdRequest request = new AdRequest.Builder().TagForChildDirectedTreatment(true).Build();
 
 		interstitial.LoadAd(request);
@@ -490,9 +490,9 @@ public class player : MonoBehaviour {
 
 			if (!File.Exists(Application.persistentDataPath + "/levels.ini") ) {
 
-			string[] loadArray12 = new string[6] {"0", "0", "0", "0", "0", "0"};
-			loadArray12 [level - 1] = string.Empty + score;
-			System.IO.File.WriteAllLines (Application.persistentDataPath + "/levels.ini", loadArray12);
+			string[] loadArray = new string[6] {"0", "0", "0", "0", "0", "0"};
+			loadArray [level - 1] = string.Empty + score;
+			System.IO.File.WriteAllLines (Application.persistentDataPath + "/levels.ini", loadArray);
 				Debug.Log ("Заходили в запись нового файла");
 		
 			}
